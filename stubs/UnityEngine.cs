@@ -1,5 +1,4 @@
-// Stand-in for the game engine that hosts these scripts: not the engine, only the members the scripts call,
-// plus Engine, the frame loop and scene for whoever drives it (the start, the tests).
+// The game engine's stand-in: only the members the scripts call, plus Engine, the frame loop that runs them.
 using System.Reflection;
 namespace UnityEngine;
 
@@ -57,7 +56,6 @@ public class GameObject : Object
     internal List<Component> components = new();
     public GameObject() { transform = AddComponent<Transform>(); Engine.objects.Add(this); }
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
-    // Awake, then OnEnable, run at once.
     public T AddComponent<T>() where T : Component, new()
     {
         var component = new T { gameObject = this };
@@ -70,7 +68,7 @@ public class GameObject : Object
 
 public class Component : Object
 {
-    public GameObject gameObject { get; internal set; }
+    public GameObject gameObject;
     public Transform transform => gameObject.transform;
     public T GetComponent<T>() => gameObject.GetComponent<T>();
     internal bool started;
@@ -84,11 +82,11 @@ public class Transform : Component
     public Vector3 localPosition;
     public Quaternion localRotation;
     Transform parent;
-    readonly List<Transform> children = new();
+    List<Transform> children = new();
     public Quaternion rotation => new() { d = (parent?.rotation.d ?? 0) + localRotation.d };
     public Vector3 position => parent == null ? localPosition : parent.position + localPosition.Turn(parent.rotation.d);
     public Transform GetChild(int index) => children[index];
-    // Keeps the local position and rotation, now read against the new parent.
+    // Keeps the local position.
     public void SetParent(Transform newParent) { parent = newParent; newParent.children.Add(this); }
 }
 
@@ -98,7 +96,7 @@ public class Rigidbody2D : Component
     public float angularVelocity;
     Vector2 force;
     public void AddForce(Vector2 f) => force += f;
-    // At mass 1 the forces since the last step change the velocity, which moves the body; spin turns it.
+    // At mass 1: forces change the velocity, which moves the body; spin turns it.
     void FixedUpdate()
     {
         velocity += force * Time.deltaTime;
@@ -109,7 +107,7 @@ public class Rigidbody2D : Component
     }
 }
 
-// An orthographic view of an 800 x 600 pixel screen, 10 units high, centred on the camera.
+// Orthographic: an 800 x 600 pixel screen shows 10 units high, centred on the camera.
 public class Camera : Component
 {
     public static Camera main => Engine.objects.FirstOrDefault(o => o.tag == "MainCamera")?.GetComponent<Camera>();
@@ -118,10 +116,10 @@ public class Camera : Component
 
 public static class Engine
 {
-    public static readonly List<GameObject> objects = new();
-    internal static readonly List<Object> destroyed = new(), kept = new();
+    public static List<GameObject> objects = new();
+    internal static List<Object> destroyed = new(), kept = new();
 
-    // Each script's Start once before its first Update, then Update, then the physics step.
+    // Start once before the first Update, then Update, then the physics step.
     public static void Frame(float deltaTime)
     {
         Time.deltaTime = deltaTime;
@@ -133,6 +131,6 @@ public static class Engine
         destroyed.Clear();
     }
 
-    // Every object goes but those passed to DontDestroyOnLoad.
+    // Keeps only what was passed to DontDestroyOnLoad.
     public static void LoadScene() => objects.RemoveAll(o => !kept.Contains(o));
 }

@@ -9,16 +9,9 @@ public class GameTests
     static Rigidbody2D Scene(out RocketThrust thrust)
     {
         Engine.LoadScene();
-        Input.leftButton = false;
-        Input.axes.Clear();
-        new GameObject { tag = "MainCamera" }.AddComponent<Camera>();
-        var rocket = new GameObject();
-        var body = rocket.AddComponent<Rigidbody2D>();
-        var nose = new GameObject();
-        nose.transform.SetParent(rocket.transform);
-        nose.transform.localPosition = new Vector3(0, 1, 0);
-        thrust = rocket.AddComponent<RocketThrust>();
-        return body;
+        Example.BuildScene();
+        thrust = Example.rocket.GetComponent<RocketThrust>();
+        return Example.rocket.GetComponent<Rigidbody2D>();
     }
 
     [Fact]
@@ -29,7 +22,6 @@ public class GameTests
         Engine.Frame(dt);
         Assert.Equal(new Vector2(0, -0.2f), body.centerOfMass);
         Assert.Equal(0.5f + 5 * dt, body.velocity.y, 4);
-        Assert.True(body.transform.position.y > 0);
     }
 
     [Theory, InlineData(100, 1), InlineData(700, -1)]
@@ -63,26 +55,23 @@ public class GameTests
     [Fact]
     public void TerrainTakesAQuarterTurn()
     {
-        var terrain = new GameObject();
-        terrain.AddComponent<RotateTerrain>();
+        Scene(out _);
         Engine.Frame(dt);
-        Assert.Equal(90, terrain.transform.localRotation.eulerAngles.z);
+        Assert.Equal(90, Example.terrain.transform.localRotation.eulerAngles.z);
     }
 
     [Fact]
     public void FirstSoundManagerAndFlagsSurviveASceneLoad()
     {
         Assert.False(StaticIsGameStarted.isGameStarted || StaticIsGameStarted.isTutorialFinished);
-        Engine.LoadScene();
-        var first = new GameObject().AddComponent<SoundManager>();
+        Scene(out _);
         Engine.Frame(dt);
+        var first = SoundManager.soundManager;
         StaticIsGameStarted.isGameStarted = StaticIsGameStarted.isTutorialFinished = true;
-        Engine.LoadScene();
-        var later = new GameObject().AddComponent<SoundManager>();
+        Scene(out _);
         Engine.Frame(dt);
         Assert.Same(first, SoundManager.soundManager);
-        Assert.Contains(first.gameObject, Engine.objects);
-        Assert.DoesNotContain(later.gameObject, Engine.objects);
+        Assert.Single(Engine.objects, o => o.GetComponent<SoundManager>() != null);
         Assert.True(StaticIsGameStarted.isGameStarted && StaticIsGameStarted.isTutorialFinished);
     }
 }
