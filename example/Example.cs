@@ -41,8 +41,7 @@ public static class Example
             while (frames-- > 0)
                 Engine.Frame(1 / 60f);
             var body = rocket.GetComponent<Rigidbody2D>();
-            var turn = rocket.transform.rotation.eulerAngles.z;
-            Console.WriteLine($"rocket {rocket.transform.position} turn {turn:0.0} velocity {body.velocity} spin {body.angularVelocity:0.0}"
+            Console.WriteLine($"rocket {rocket.transform.position} turn {rocket.transform.rotation.eulerAngles.z:0.0} velocity {body.velocity} spin {body.angularVelocity:0.0}"
                 + $" terrain {terrain.transform.localRotation.eulerAngles.z:0} sound managers {Engine.objects.Count(o => o.GetComponent<SoundManager>() != null)}");
         }
     }

@@ -37,7 +37,7 @@ public class RocketThrust : MonoBehaviour
         myRigidBody2D.velocity = Vector2.up*rocketUpSpeed; //There is no need to "force" rocket with same velocity that it has at the start each frame.
     }
 
-    private void Update()
+    private void FixedUpdate()
     {
         rotationAngle = transform.rotation.z;
         rotationEulerAngles = transform.rotation.eulerAngles.z;
@@ -58,7 +58,7 @@ public class RocketThrust : MonoBehaviour
             if ((mousePosition.x - transform.position.x) < 0)
             {
                 goRight = false;
-                // Spin is set, not added, each frame and scales with deltaTime.
+                // Spin is set, not added, each physics step and scales with its deltaTime.
                 myRigidBody2D.angularVelocity = Input.GetAxis("MouseHorizontal") * Time.deltaTime * turnThrustMultiplier;
                 myRigidBody2D.AddForce(new Vector2(netForce.x * 5f,netForce.y*5f) + (Vector2.right / 5f));
             }

@@ -15,7 +15,7 @@ public record struct Vector2(float x, float y)
 public record struct Vector3(float x, float y, float z)
 {
     public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
-    public static Vector3 operator -(Vector3 a, Vector3 b) => a + new Vector3(-b.x, -b.y, -b.z);
+    public static Vector3 operator -(Vector3 a, Vector3 b) => new(a.x - b.x, a.y - b.y, a.z - b.z);
     public Vector3 normalized => MathF.Sqrt(x * x + y * y + z * z) is var m && m > 0 ? new(x / m, y / m, z / m) : default;
     public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     // Turned counter-clockwise about z by d degrees.
@@ -45,7 +45,7 @@ public static class Input
 
 public class Object
 {
-    public static void Destroy(Object obj) => Engine.destroyed.Add(obj);
+    public static void Destroy(Object obj) => Engine.objects.Remove(obj as GameObject);
     public static void DontDestroyOnLoad(Object target) => Engine.kept.Add(target);
 }
 
@@ -97,7 +97,7 @@ public class Rigidbody2D : Component
     Vector2 force;
     public void AddForce(Vector2 f) => force += f;
     // At mass 1: forces change the velocity, which moves the body; spin turns it.
-    void FixedUpdate()
+    void Simulate()
     {
         velocity += force * Time.deltaTime;
         force = default;
@@ -117,20 +117,22 @@ public class Camera : Component
 public static class Engine
 {
     public static List<GameObject> objects = new();
-    internal static List<Object> destroyed = new(), kept = new();
+    internal static List<Object> kept = new();
+    static float pending;
 
-    // Start once before the first Update, then Update, then the physics step.
+    // Start once, Update, then FixedUpdate and the physics step per 1/60 s passed.
     public static void Frame(float deltaTime)
     {
         Time.deltaTime = deltaTime;
         var components = objects.SelectMany(o => o.components).ToList();
         foreach (var c in components.Where(c => !c.started)) { c.started = true; c.Call("Start"); }
         components.ForEach(c => c.Call("Update"));
-        components.ForEach(c => c.Call("FixedUpdate"));
-        objects.RemoveAll(destroyed.Contains);
-        destroyed.Clear();
+        for (pending += deltaTime, Time.deltaTime = 1 / 60f; pending >= 1 / 60f; pending -= 1 / 60f)
+        {
+            components.ForEach(c => c.Call("FixedUpdate"));
+            components.ForEach(c => c.Call("Simulate"));
+        }
     }
 
-    // Keeps only what was passed to DontDestroyOnLoad.
     public static void LoadScene() => objects.RemoveAll(o => !kept.Contains(o));
 }

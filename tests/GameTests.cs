@@ -24,14 +24,15 @@ public class GameTests
         Assert.Equal(0.5f + 5 * dt, body.velocity.y, 4);
     }
 
-    [Theory, InlineData(100, 1), InlineData(700, -1)]
-    public void SteeringSpinsAndPushesAwayFromTheMouseSide(float mouseX, float side)
+    [Theory, InlineData(100, 1, 1), InlineData(700, -1, 2)]
+    public void SteeringSpinsAndPushesAwayFromTheMouseSide(float mouseX, float side, int frames)
     {
         var body = Scene(out _);
         Input.leftButton = true;
         Input.mousePosition = new Vector3(mouseX, 300, 0);
         Input.axes["MouseHorizontal"] = 3000;
-        Engine.Frame(dt);
+        for (int f = 0; f < frames; f++)
+            Engine.Frame(dt / frames);
         Assert.Equal(side * 3000 * dt * 0.1f, body.angularVelocity, 4);
         Assert.Equal(side * 0.2f * dt, body.velocity.x, 5);
         Input.leftButton = false;
@@ -47,8 +48,9 @@ public class GameTests
         thrust.generalSpeedMultiplier = 2;
         Engine.Frame(0);
         body.transform.localRotation = Quaternion.Euler(0, 0, tilt);
+        body.transform.GetChild(0).localPosition = default;
         body.velocity = new Vector2(-10, 10);
-        Engine.Frame(0);
+        Engine.Frame(dt);
         Assert.Equal(new Vector2(-capX * 2, capY * 2), body.velocity);
     }
 
